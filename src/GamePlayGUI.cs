@@ -528,6 +528,7 @@ public class GamePlayGUI : MonoBehaviour
             adbutton.SetActive(false);
 
             tapToStart.gameObject.SetActive(false);
+            taptoPlay = true;
             GameObject.Find("UFO").GetComponent<AICheckingUFO>().enabled = true;
             StartCoroutine(startingGame());
         }  
@@ -716,7 +717,7 @@ public class GamePlayGUI : MonoBehaviour
 			
 			
 			PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins") - 1500);
-			PlayerPrefs.SetInt ("MagnetPrice", 1500);
+			PlayerPrefs.SetInt ("MagnetPrice", 2000);
 			PlayerPrefs.SetInt("doubleMagnettime", 2);
 
 		}else if(PlayerPrefs.GetInt("TotalCoins")>=2000 && ShopMagnetBars[2].activeSelf == false)
@@ -760,7 +761,7 @@ public class GamePlayGUI : MonoBehaviour
 			
 			
 			PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins") - 1500);
-			PlayerPrefs.SetInt ("JetPackPrise", 1500);
+			PlayerPrefs.SetInt ("JetPackPrise", 2000);
 			PlayerPrefs.SetInt("doubleJetpacktime", 2);
 
 		}else if(PlayerPrefs.GetInt("TotalCoins")>=2000 && ShopJetPackBars[2].activeSelf == false)
