@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -65,5 +66,55 @@ public class RuleTests : ScreenTest
         string over = gui.highScoreCounter.text;
         Run(1);
         Assert.Equal(over, gui.highScoreCounter.text);
+    }
+
+    [Fact]
+    public void RecordsRiseOnlyWhenPassedAndTheDistanceNeverFallsBelowZero()
+    {
+        PlayerPrefs.SetInt("HighScore", 5);
+        PlayerPrefs.SetInt("HighDistance", 100);
+        Tap("OnCoinCollected");
+        PlayerScript.instance.transform.position = new Vector3(0, 0, 50);
+        Run(2f / 60);
+        Assert.Equal("5", gui.TopScore.text);
+        Assert.Equal("100", gui.TopDistance.text);
+        Assert.Equal(100, PlayerPrefs.GetInt("HighDistance"));
+        PlayerScript.instance.transform.position = new Vector3(0, 0, -10);
+        Run(1f / 60);
+        Assert.Equal("0", gui.scoreText.text);
+        Assert.Equal(0, PlayerPrefs.GetInt("distance"));
+    }
+
+    [Fact]
+    public void AnArrivedInterstitialLocksTheAdButtonsForA180SecondCountdown()
+    {
+        var colliders = new[] { gui.ClickAdButton[0].GetComponent<BoxCollider>(), gui.ClickAdButton[1].GetComponent<BoxCollider>() };
+        Tap("ShowAd");
+        Run(1.5f);
+        Assert.Equal("02:58", gui.AdTimerText.text);
+        Assert.Equal("02:58", gui.adTimerText2.text);
+        Run(178);
+        Assert.Equal("00:00", gui.AdTimerText.text);
+        Assert.All(colliders, collider => Assert.False(collider.enabled));
+        Run(1);
+        Assert.Equal("", gui.AdTimerText.text);
+        Assert.Equal("", gui.adTimerText2.text);
+        Assert.All(colliders, collider => Assert.True(collider.enabled));
+    }
+
+    [Fact]
+    public void OfflineBothAdServicesShowTheNoInternetDialogAndNoCooldown()
+    {
+        Environment.SetEnvironmentVariable("OFFLINE", "1");
+        Tap("ShowAd");
+        Run(1);
+        Assert.True(gui.noInternetnoCoins.activeSelf);
+        Assert.False(gui.getFreeCoinsDia.activeSelf);
+        Assert.Equal("", gui.AdTimerText.text);
+        Assert.True(gui.ClickAdButton[0].GetComponent<BoxCollider>().enabled);
+        Tap("noCoinGetOkButton");
+        Assert.False(gui.noInternetnoCoins.activeSelf);
+        Tap("ShowRewardedAd");
+        Assert.True(gui.noInternetnoCoins.activeSelf);
     }
 }
