@@ -41,7 +41,7 @@ namespace UnityEngine
             var putOff = nextFrame;
             nextFrame = new List<Action>();
 
-            var behaviours = objects.Where(o => o.activeSelf).SelectMany(o => o.behaviours()).Where(b => b.enabled).ToArray();
+            var behaviours = objects.Where(o => o.activeSelf).SelectMany(o => o.Behaviours()).Where(b => b.enabled).ToArray();
             foreach (var behaviour in behaviours)
             {
                 if (behaviour.started) continue;
@@ -58,7 +58,7 @@ namespace UnityEngine
         /// <summary>Quits the app: OnApplicationQuit on each behaviour, then the saved keys are written.</summary>
         public static void Quit()
         {
-            foreach (var behaviour in objects.SelectMany(o => o.behaviours()).ToArray()) Send(behaviour, "OnApplicationQuit");
+            foreach (var behaviour in objects.SelectMany(o => o.Behaviours()).ToArray()) Send(behaviour, "OnApplicationQuit");
             PlayerPrefs.Save();
         }
 

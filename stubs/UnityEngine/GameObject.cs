@@ -43,7 +43,7 @@ namespace UnityEngine
             return null;
         }
 
-        internal IEnumerable<MonoBehaviour> behaviours()
+        internal IEnumerable<MonoBehaviour> Behaviours()
         {
             foreach (var component in components.ToArray())
                 if (component is MonoBehaviour behaviour) yield return behaviour;
@@ -58,7 +58,7 @@ namespace UnityEngine
         /// <summary>Calls the method on each MonoBehaviour of the object, as a button's tap does.</summary>
         public void SendMessage(string methodName)
         {
-            foreach (var behaviour in behaviours()) Engine.Send(behaviour, methodName);
+            foreach (var behaviour in Behaviours()) Engine.Send(behaviour, methodName);
         }
     }
 

@@ -11,6 +11,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
+        static readonly string file = Environment.GetEnvironmentVariable("PLAYERPREFS");
         static Dictionary<string, string> saved;
 
         static Dictionary<string, string> values
@@ -20,10 +21,9 @@ namespace UnityEngine
                 if (saved == null)
                 {
                     saved = new Dictionary<string, string>();
-                    var file = Environment.GetEnvironmentVariable("PLAYERPREFS");
                     if (!string.IsNullOrEmpty(file) && File.Exists(file))
-                        foreach (var line in File.ReadAllLines(file))
-                            if (line.Contains('=')) saved[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+                        foreach (var pair in File.ReadAllLines(file).Select(line => line.Split('=', 2)).Where(pair => pair.Length == 2))
+                            saved[pair[0]] = pair[1];
                 }
                 return saved;
             }
@@ -64,7 +64,6 @@ namespace UnityEngine
 
         public static void Save()
         {
-            var file = Environment.GetEnvironmentVariable("PLAYERPREFS");
             if (!string.IsNullOrEmpty(file))
                 File.WriteAllLines(file, values.Select(pair => pair.Key + "=" + pair.Value));
         }
