@@ -141,11 +141,12 @@ public class GamePlayGUI : MonoBehaviour
         if(PlayerPrefs.GetFloat("ADTimer") > 0)
         {
             Debug.Log("i am in start");
-            Debug.Log(System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second - PlayerPrefs.GetFloat("TimeOnQuit"));
+            Debug.Log((System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second - PlayerPrefs.GetFloat("TimeOnQuit") + 86400) % 86400);
             // Restores the ad cooldown by subtracting the seconds that passed since "TimeOnQuit".
             // Both times are seconds since midnight. For example, 120 s remained at 10:00:00
-            // (36000) and the app restarts at 10:01:00 (36060), so AdTimer = 120 - 60 = 60.
-            AdTimer = PlayerPrefs.GetFloat("ADTimer") - (System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second - PlayerPrefs.GetFloat("TimeOnQuit"));
+            // (36000) and the app restarts at 10:01:00 (36060), so AdTimer = 120 - 60 = 60. A day
+            // is added and taken off again, so a restart past midnight still gives the seconds since.
+            AdTimer = PlayerPrefs.GetFloat("ADTimer") - (System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second - PlayerPrefs.GetFloat("TimeOnQuit") + 86400) % 86400;
 
             Debug.Log("timer on start " + AdTimer);
         }
@@ -473,11 +474,20 @@ public class GamePlayGUI : MonoBehaviour
 
     public void ShowAd()
     {
-        // The result arrives through the AdmobAdAgent events subscribed below. The handlers decide
-        // whether the free-coin dialog or the no-internet dialog appears.
+        // The result arrives through the AdmobAdAgent events subscribed below, once for this screen
+        // until OnDestroy. The handlers decide whether the free-coin dialog or the no-internet
+        // dialog appears.
         AdsTest._ShowAdmobIntertitial();
+        AdmobAdAgent.OnReceiveAdInterstitial -= HandleOnReceiveAdInterstitial;
+        AdmobAdAgent.OnFailedToReceiveAdInterstitial -= HandleOnFailedToReceiveAdInterstitial;
         AdmobAdAgent.OnReceiveAdInterstitial += HandleOnReceiveAdInterstitial;
         AdmobAdAgent.OnFailedToReceiveAdInterstitial += HandleOnFailedToReceiveAdInterstitial;
+    }
+
+    private void OnDestroy()
+    {
+        AdmobAdAgent.OnReceiveAdInterstitial -= HandleOnReceiveAdInterstitial;
+        AdmobAdAgent.OnFailedToReceiveAdInterstitial -= HandleOnFailedToReceiveAdInterstitial;
     }
 
     private void HandleOnFailedToReceiveAdInterstitial(string err)

@@ -164,6 +164,13 @@ public class JobTests : ScreenTest
         Tap("FreeCoinGetButton");
         Assert.Equal("200", gui.coinText.text);
         Assert.False(gui.getFreeCoinsDia.activeSelf);
+
+        // Tapped again, ShowAd stays subscribed once; the screen's unload unsubscribes it.
+        Tap("ShowAd");
+        var received = typeof(AdmobAdAgent).GetField("OnReceiveAdInterstitial", BindingFlags.Static | BindingFlags.NonPublic);
+        Assert.Single(((Delegate)received.GetValue(null)).GetInvocationList(), handler => handler.Target == gui);
+        Tap("RestartButtonClicked");
+        Assert.DoesNotContain(((Delegate)received.GetValue(null))?.GetInvocationList() ?? Array.Empty<Delegate>(), handler => handler.Target == gui);
     }
 
     [Fact]
@@ -196,6 +203,14 @@ public class JobTests : ScreenTest
         var next = Program.BuildScreen();
         Run(1f / 60);
         Assert.InRange(next.AdTimer, 108, 111);
+
+        // A quit yesterday, later in the day than now: the cooldown ran out long ago.
+        PlayerPrefs.SetFloat("TimeOnQuit", (float)((DateTime.Now.TimeOfDay.TotalSeconds + 30) % 86400));
+        Engine.objects.Clear();
+        next = Program.BuildScreen();
+        Run(1f / 60);
+        Assert.Equal(0, next.AdTimer);
+        Assert.True(next.ClickAdButton[0].GetComponent<BoxCollider>().enabled);
     }
 
     [Fact]

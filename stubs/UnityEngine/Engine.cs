@@ -22,7 +22,7 @@ namespace UnityEngine
         static double time;
 
         /// <summary>
-        /// Runs one frame of the given length: a pending load, Start once for each new behaviour, Update,
+        /// Runs one frame of the given length: a pending load (OnDestroy for the old scene's behaviours), Start once for each new behaviour, Update,
         /// the coroutines that are due, then what was put off to this frame.
         /// </summary>
         public static void RunFrame(float seconds)
@@ -31,6 +31,7 @@ namespace UnityEngine
             {
                 var level = Application.pendingLevel;
                 Application.pendingLevel = null;
+                foreach (var behaviour in objects.SelectMany(o => o.Behaviours()).ToArray()) Send(behaviour, "OnDestroy");
                 objects.Clear();
                 coroutines.Clear();
                 Application.loadedLevel = level is int index ? index : -1;
