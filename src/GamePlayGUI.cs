@@ -282,8 +282,8 @@ public class GamePlayGUI : MonoBehaviour
                 clickAd = 1;
             
             
-                AdTimerText.text = string.Empty.ToString();
-                adTimerText2.text = string.Empty.ToString();
+                AdTimerText.text = string.Empty;
+                adTimerText2.text = string.Empty;
                
 
 
@@ -315,8 +315,8 @@ public class GamePlayGUI : MonoBehaviour
             clickAd = 1;
 
 
-            AdTimerText.text = string.Empty.ToString();
-            adTimerText2.text = string.Empty.ToString();
+            AdTimerText.text = string.Empty;
+            adTimerText2.text = string.Empty;
         }
 		// Holding D deletes every saved key, including TotalCoins, upgrade levels, prices and
 		// records.
@@ -519,7 +519,7 @@ public class GamePlayGUI : MonoBehaviour
     {
 		scoreText.gameObject.SetActive (true);
 		
-        tapToStart.gameObject.SetActive(false);
+        tapToStart.SetActive(false);
 
     }
    
@@ -537,7 +537,7 @@ public class GamePlayGUI : MonoBehaviour
             friendsbtn[1].SetActive(false);
             adbutton.SetActive(false);
 
-            tapToStart.gameObject.SetActive(false);
+            tapToStart.SetActive(false);
             taptoPlay = true;
             GameObject.Find("UFO").GetComponent<AICheckingUFO>().enabled = true;
             StartCoroutine(startingGame());
@@ -875,13 +875,13 @@ public class GamePlayGUI : MonoBehaviour
     /// </summary>
     public IEnumerator startTimer()
     {
-        counter.text = "3".ToString();
+        counter.text = "3";
         yield return new WaitForSeconds(1);
-        counter.text = "2".ToString();
+        counter.text = "2";
         yield return new WaitForSeconds(1);
-        counter.text = "1".ToString();
+        counter.text = "1";
         yield return new WaitForSeconds(1);
-        counter.text = " ".ToString();
+        counter.text = " ";
 		for (int i = 0; i < PlayerScript.instance.playerFBX.Length; i++) {
 			PlayerScript.instance.playerFBX[i].GetComponent<Animator>().enabled = true;
 			PlayerScript.instance.playerFBX[i].GetComponent<Animator>().Play("Run");
