@@ -27,8 +27,8 @@ public class GamePlayGUI : MonoBehaviour
     /// Set in Awake, so the most recently awakened instance is the one other scripts reach.
     /// </summary>
     public static GamePlayGUI instance;
-    internal int score=00;
-    internal int coinsCollected = 00;
+    internal int score=0;
+    internal int coinsCollected = 0;
     public GameObject SaveMeDialogue;
 	public TextMesh scoreText;
     public TextMesh coinText;
@@ -117,7 +117,6 @@ public class GamePlayGUI : MonoBehaviour
 
 
     float allscore;
-    int allscoreInt;
     bool stopReduceingCounter;
 
     public GameObject noInternetnoCoins;
@@ -191,8 +190,7 @@ public class GamePlayGUI : MonoBehaviour
             if(allscore > 0 && !stopReduceingCounter)
             {
                 allscore -= Time.deltaTime*20;
-                allscoreInt = (int)allscore;
-                highScoreCounter.text = allscoreInt.ToString();
+                highScoreCounter.text = ((int)allscore).ToString();
             }
 
 
