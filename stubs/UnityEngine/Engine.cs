@@ -22,8 +22,9 @@ namespace UnityEngine
         static double time;
 
         /// <summary>
-        /// Runs one frame of the given length: a pending load (OnDestroy for the old scene's behaviours), Start once for each new behaviour, Update,
-        /// the coroutines that are due, then what was put off to this frame.
+        /// Runs one frame of the given length: a pending load (OnDestroy for the old scene's behaviours),
+        /// Start once for each new behaviour, Update, the coroutines that are due, then what was put off
+        /// to this frame.
         /// </summary>
         public static void RunFrame(float seconds)
         {
@@ -31,7 +32,7 @@ namespace UnityEngine
             {
                 var level = Application.pendingLevel;
                 Application.pendingLevel = null;
-                foreach (var behaviour in objects.SelectMany(o => o.Behaviours()).ToArray()) Send(behaviour, "OnDestroy");
+                foreach (var o in objects.ToArray()) o.SendMessage("OnDestroy");
                 objects.Clear();
                 coroutines.Clear();
                 Application.loadedLevel = level is int index ? index : -1;
@@ -59,7 +60,7 @@ namespace UnityEngine
         /// <summary>Quits the app: OnApplicationQuit on each behaviour, then the saved keys are written.</summary>
         public static void Quit()
         {
-            foreach (var behaviour in objects.SelectMany(o => o.Behaviours()).ToArray()) Send(behaviour, "OnApplicationQuit");
+            foreach (var o in objects.ToArray()) o.SendMessage("OnApplicationQuit");
             PlayerPrefs.Save();
         }
 
